@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds one degree per frame to y and z, and keeps spinning while paused.
+/// </summary>
+public class Cube : MonoBehaviour {
+
+	// Update is called once per frame
+	void Update () {
+        Vector3 obj = transform.localEulerAngles;
+        obj.y += 1f;
+        obj.z += 1;
+        transform.localEulerAngles = obj;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing. All behaviour comes from PhysicsController.
+/// </summary>
+public class Cube01_Controller : PhysicsController {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing. All behaviour comes from PhysicsController_DL1_Master.
+/// </summary>
+public class Egg_DL1_Master : PhysicsController_DL1_Master {
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing. All behaviour comes from PhysicsController_DL2.
+/// </summary>
+public class Egg_DL2 : PhysicsController_DL2
+{
+
+}

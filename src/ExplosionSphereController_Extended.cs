@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing. All behaviour comes from ExplosionSphereController.
+/// </summary>
+public class ExplosionSphereController_Extended : ExplosionSphereController {
+}

@@ -17,7 +17,12 @@ public class BreakableSwitchReciever : SwitchReciever {
     {
         if (_canBreak)
         {
-            
+            _canBreak = false;
+            if (breaktype == BreakType.direction)
+                GetComponent<Rigidbody>().AddForce(direction, ForceMode.Impulse);
+            else if (breaktype == BreakType.rotation)
+                GetComponent<Rigidbody>().AddTorque(rotation, ForceMode.Impulse);
+            GetComponent<PhysicsController_Child>().BreakAndDestroy();
         }
     }
 

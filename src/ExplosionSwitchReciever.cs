@@ -11,7 +11,8 @@ public class ExplosionSwitchReciever : SwitchReciever
     {
         if (_canExplode)
         {
-            
+            _canExplode = false;
+            GetComponent<PhysicsController_Child>().explodeObject();
         }
     }
 

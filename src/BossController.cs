@@ -144,9 +144,9 @@ public class BossController : MonoBehaviour
 			
 			// Random.Range with ints excludes the upper bound, so this yields 1, 2 or 3.
 			int attackKind = Random.Range(1,4);
-			// This test is true for every value, so attackKind always becomes 1 and cases 2 and 3
-			// are never reached.
-			if(attackKind>=1||attackKind<=2)
+			// 1 and 2 both become attack 1, so attack 1 comes twice as often as attack 3 and case
+			// 2 is never reached.
+			if(attackKind>=1&&attackKind<=2)
 				attackKind = 1;
 			
 			//ナナ-ボス.
@@ -171,9 +171,8 @@ public class BossController : MonoBehaviour
 			case 1:
 				this.gameObject.GetComponent<Animator>().SetTrigger("wriggling");
 				
-				// Integer Range(2,3) always returns 2, so the wriggle lasts 2 seconds plus the
-				// 0.15 below.
-				var furifuriTime = Random.Range(2,3);
+				// The float Range gives a wriggle of 2 to 3 seconds, plus the 0.15 below.
+				var furifuriTime = Random.Range(2f,3f);
 				yield return new WaitForSeconds (furifuriTime);       
 				
 				yield return new WaitForSeconds (0.15f);       

@@ -25,12 +25,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original)
-		{
-			Transform from = original is GameObject g ? g.transform : ((Component)original).transform;
-			return Instantiate(original, from.position, from.rotation);
-		}
-
 		// Copies the object's GameObject with its children, points fields inside the copy at the copies, and
 		// wakes the copy in the scene.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -97,7 +91,6 @@ namespace UnityEngine
 				if (type != typeof(RectTransform)) AddComponent(type);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		internal bool inScene { get { return !destroyed && !transform.root.gameObject.prefab; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -117,15 +110,15 @@ namespace UnityEngine
 		{
 			if (activeSelf == value) return;
 			activeSelf = value;
-			if (value) foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
-				if (b.awoken) b.Message("OnEnable"); else Wake();
+			if (!value) return;
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) b.Message("OnEnable");
+			Wake();
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
 			var component = (Component)Activator.CreateInstance(type, true);
@@ -169,12 +162,8 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 		internal virtual Component Copy() { return (Component)MemberwiseClone(); }
 	}
@@ -205,16 +194,14 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public void StartCoroutine(string methodName) { Begin(methodName, (IEnumerator)Message(methodName)); }
-		public void StartCoroutine(IEnumerator routine) { Begin(null, routine); }
-		public void StopCoroutine(string methodName) { routines.RemoveAll(r => r.name == methodName); }
-
-		void Begin(string name, IEnumerator body)
+		public void StartCoroutine(string methodName)
 		{
-			var routine = new Routine { name = name, body = body };
+			var routine = new Routine { name = methodName, body = (IEnumerator)Message(methodName) };
 			routines.Add(routine);
 			Run(routine);
 		}
+
+		public void StopCoroutine(string methodName) { routines.RemoveAll(r => r.name == methodName); }
 
 		void Run(Routine routine)
 		{

@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween
 {
 	public enum EaseType { linear, easeOutQuad, easeOutBounce, easeOutBack }
-	public enum LoopType { none, pingPong }
+	public enum LoopType { pingPong }
 
 	static List<iTween> tweens = new List<iTween>();
 

@@ -21,7 +21,10 @@ public class BossTests : Play
 		Assert.True(HP.value <= 0);
 
 		Hit(Boss, Cat, new Vector3(20, 0, 0));
-		for (int hit = 0; hit < 3; hit++) Hit(Boss, Cat, new Vector3(21, 0, 0));
+		Hit(Boss, Cat, new Vector3(21, 0, 0));
+		Assert.Equal(262.74f, ((RectTransform)Find("HPSlider").transform).sizeDelta.x, 2);
+		Hit(Boss, Cat, new Vector3(21, 0, 0));
+		Hit(Boss, Cat, new Vector3(21, 0, 0));
 		Assert.Null(Find("Star_FromBoss(Clone)"));
 		Hit(Boss, Cat, new Vector3(21, 0, 0));
 		Assert.NotNull(Find("Star_FromBoss(Clone)"));

@@ -55,8 +55,8 @@ public class StageTests : Play
 	public void FlingIsCappedAndNeedsTheCatStillOrOnTheGround()
 	{
 		Load(1);
-		Fling(new Vector3(-2, -1, 0));
-		Assert.Equal(30f, CatBody.velocity.magnitude, 3);
+		Fling(new Vector3(-0.5f, 0, 0));
+		Near(new Vector3(30, 0, 0), CatBody.velocity);
 		CatBody.velocity = new Vector3(1, 0, 0);
 		Player.Step();
 		Fling(new Vector3(-0.2f, -0.1f, 0));

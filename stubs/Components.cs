@@ -31,8 +31,8 @@ namespace UnityEngine
 		{
 			switch (mode)
 			{
-				case ForceMode.Force: return force * (0.02f / mass);
-				case ForceMode.Acceleration: return force * 0.02f;
+				case ForceMode.Force: return force * (Player.frameTime / mass);
+				case ForceMode.Acceleration: return force * Player.frameTime;
 				case ForceMode.Impulse: return force / mass;
 				default: return force;
 			}

@@ -13,6 +13,8 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static bool loading, makingPrefab;
 		internal static int pendingLevel = -1, frame;
+		// One frame's time, also the physics step that Force and Acceleration act over.
+		internal const float frameTime = 0.02f;
 
 		// A GameObject kept out of the scene, for Instantiate.
 		public static GameObject Prefab(string name, params Type[] components)
@@ -27,7 +29,7 @@ namespace UnityEngine
 		{
 			if (pendingLevel >= 0) Load();
 			frame++;
-			Time.deltaTime = 0.02f * Time.timeScale;
+			Time.deltaTime = frameTime * Time.timeScale;
 			Time.now += Time.deltaTime;
 			List<MonoBehaviour> waiting;
 			while ((waiting = Running().Where(b => !b.started).ToList()).Count > 0)
@@ -42,7 +44,7 @@ namespace UnityEngine
 
 		public static void Play(float seconds)
 		{
-			for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Step();
+			for (int i = 0; i < Math.Round(seconds / frameTime); i++) Step();
 		}
 
 		static List<MonoBehaviour> Live()

@@ -246,9 +246,10 @@ public class CatController : MonoBehaviour
 		GameObject.Find ("GameController(Clone)").SendMessage ("DisableTap");
 		GameObject.Find("CountDownCanvas(Clone)").SendMessage("SaveScore");
 		int levelNumber = Application.loadedLevel;
-		// Progress is set to the next scene index. Replaying an earlier stage lowers the stored
-		// progress.
-		PlayerPrefs.SetInt("PROGRESS", levelNumber + 1);
+		// Progress is set to the next scene index, unless a later stage has already been reached.
+		if (levelNumber + 1 > PlayerPrefs.GetInt("PROGRESS", 1)) {
+			PlayerPrefs.SetInt("PROGRESS", levelNumber + 1);
+		}
 		PlayerPrefs.Save();
 
 		Instantiate (NendLargeBanner, Vector3.zero, Quaternion.identity);

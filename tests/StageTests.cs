@@ -157,16 +157,20 @@ public class StageTests : Play
 		Assert.Equal(0f, CatBody.velocity.magnitude);
 	}
 
-	[Fact]
-	public void ReachingTheGoalSavesTheScoreAndCelebrates()
+	// A replay of an earlier stage keeps the progress already reached.
+	[Theory]
+	[InlineData(1, 2)]
+	[InlineData(3, 3)]
+	public void ReachingTheGoalSavesTheScoreAndCelebrates(int progress, int savedProgress)
 	{
+		PlayerPrefs.SetInt("PROGRESS", progress);
 		Load(1);
 		Fling(new Vector3(-0.2f, -0.1f, 0));
 		Player.Play(1);
 		float left = CountDown.timer;
 		Hit(Cat, Find("goal"), CatBody.velocity, Cat.transform.position);
 		Assert.Equal(100 * left, PlayerPrefs.GetFloat("SCORE"), 2);
-		Assert.Equal(2, PlayerPrefs.GetInt("PROGRESS"));
+		Assert.Equal(savedProgress, PlayerPrefs.GetInt("PROGRESS"));
 		Assert.Null(Find("goal"));
 		Assert.False(Find("CallRetryButton").GetComponent<Button>().enabled);
 		foreach (string shown in new[] { "StageClearCanvas(Clone)", "NendLargeBanner(Clone)", "NendIcon_OnPlay(Clone)" })

@@ -49,7 +49,7 @@ public class BossController : MonoBehaviour
 
 		cat	= GameObject.Find("cu_cat(Clone)");
 		CountDownText	= GameObject.Find ("CountDownText");
-		HPSlider		= GameObject.Find ("HPSlider").GetComponent<Slider>();;
+		HPSlider		= GameObject.Find ("HPSlider").GetComponent<Slider>();
 		HPSlider.value	= 100f;
 
 		StartCoroutine("ShowMessage");
@@ -119,8 +119,7 @@ public class BossController : MonoBehaviour
 			}
 			
 			//攻撃間隔.
-			var r = Random.Range(1f,4f);
-			yield return new WaitForSeconds (r);
+			yield return new WaitForSeconds (Random.Range(1f,4f));
 			
 			float startStepDistance = 15;
 			float startPunchDistance = 5;
@@ -201,7 +200,7 @@ public class BossController : MonoBehaviour
 				damage =5;
 				
 				// Same tween as Damage but with iTween's default easing instead of easeOutBack.
-				iTween.ValueTo(this.gameObject , iTween.Hash(new object[]{"from",HPSlider.value,"to",HPSlider.value - damage,"time",0.5f,"onupdate","DecreaseHP"}));
+				iTween.ValueTo(this.gameObject , iTween.Hash("from",HPSlider.value,"to",HPSlider.value - damage,"time",0.5f,"onupdate","DecreaseHP"));
 				break;
 				
 			case 3:
@@ -224,7 +223,7 @@ public class BossController : MonoBehaviour
 	void Damage(float damage)
 	{
 		//HP減少.
-		iTween.ValueTo(this.gameObject , iTween.Hash(new object[]{"from",HPSlider.value,"to",HPSlider.value - damage,"time",0.5f,"onupdate","DecreaseHP","easetype",iTween.EaseType.easeOutBack}));
+		iTween.ValueTo(this.gameObject , iTween.Hash("from",HPSlider.value,"to",HPSlider.value - damage,"time",0.5f,"onupdate","DecreaseHP","easetype",iTween.EaseType.easeOutBack));
 	}
 
 	void DecreaseHP(float value)
@@ -253,7 +252,7 @@ public class BossController : MonoBehaviour
 				if(col.relativeVelocity.magnitude > 20)
 				{
 					HPSliderWidth-=125;//中ダメ
-					RectTransform rt = GameObject.Find("HPSlider").GetComponent(typeof(RectTransform)) as RectTransform;
+					RectTransform rt = GameObject.Find("HPSlider").GetComponent<RectTransform>();
 					rt.sizeDelta = new Vector2(HPSliderWidth,30);
 				}
 

@@ -24,10 +24,9 @@ public class MainCamera : MonoBehaviour
 
 	void Update ()
 	{
-		Vector3 playerPos;
 		// Requires an object named "cu_cat(Clone)". Its viewport x is used to decide when a paused
 		// horizontal follow should resume.
-		playerPos = Camera.main.WorldToViewportPoint (GameObject.Find ("cu_cat(Clone)").transform.position);
+		Vector3 playerPos = Camera.main.WorldToViewportPoint (GameObject.Find ("cu_cat(Clone)").transform.position);
 
 		// The camera follows the cat only in stages with a Widener, and only until
 		// DisableCameraWork is called.

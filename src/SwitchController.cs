@@ -152,7 +152,7 @@ public class SwitchController : MonoBehaviour {
             }
             else
             {
-                _switchPos = (switchPosition)_switchPos + 1;
+                _switchPos = _switchPos + 1;
             }
 
             ActivateSwitchReciever();

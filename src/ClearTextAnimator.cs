@@ -6,7 +6,7 @@ public class ClearTextAnimator : MonoBehaviour
 {
     float degree = 50;//移動量
 	string titleText = "Stage Clear!!";
-	string TEXT = "";
+	string typedText = "";
 	int i = 0;
 
 
@@ -75,11 +75,9 @@ public class ClearTextAnimator : MonoBehaviour
 			// One character is added every 0.025 s. The check after the increment stops the loop
 			// before it can read past the end; for example, a 13-character title finishes in about
 			// 0.33 s.
-			char character = this.titleText[i];
-
-			TEXT += character;
+			typedText += this.titleText[i];
 			i++;
-			GameObject.Find ("StageClearTextBack").GetComponent<Text> ().text = TEXT;
+			GameObject.Find ("StageClearTextBack").GetComponent<Text> ().text = typedText;
 			if (i >= titleText.Length) {
 				yield break;
 			}

@@ -7,9 +7,9 @@ public class Cube : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        Vector3 obj = transform.localEulerAngles;
-        obj.y += 1f;
-        obj.z += 1;
-        transform.localEulerAngles = obj;
+        Vector3 angles = transform.localEulerAngles;
+        angles.y += 1f;
+        angles.z += 1;
+        transform.localEulerAngles = angles;
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in keeps one scene, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Plays the example's scenes as the engine would: a level loaded with a job's extra objects, input, collisions.
+// Plays the example's scenes as the engine would: a level loaded with a test's extra objects, input, collisions.
 public abstract class Play
 {
 	protected Play()
